@@ -13,8 +13,13 @@ namespace valoscore_update
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // The form does all of its work in the constructor, before the message loop starts.
-            Application.Run(new Form1(args));
+            // The form does all of its work in the constructor and closes itself there, which
+            // disposes it; the message loop runs only for a form that is still open.
+            Form1 form = new Form1(args);
+            if (!form.IsDisposed)
+            {
+                Application.Run(form);
+            }
         }
     }
 }
