@@ -415,8 +415,8 @@ namespace valoscore_update
                     }
                     else
                     {
-                        // The browser opened earlier is not closed on this path.
                         MessageBox.Show("Utilizatorul ce se cere a fi modificat NU EXISTA in baza de date!" + "\nScriptul se va inchide!");
+                        driver.Quit();
                         Thread.Sleep(3000);
                         this.Close();
                     }

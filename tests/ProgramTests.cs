@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -34,10 +36,41 @@ namespace valoscore_update.Tests
             return messages;
         }
 
+        /// <summary>
+        /// Makes the test database anew from the schema, with one user, UserID 1.
+        /// </summary>
+        static ValoscoreEntities FreshDatabase()
+        {
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "test.db"));
+            ValoscoreEntities db = new ValoscoreEntities();
+            db.Database.ExecuteSqlCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema.sql")));
+            db.Users.Add(new User { Username = "Ana", RiotID = "EUNE" });
+            db.SaveChanges();
+            return db;
+        }
+
         [Fact]
         public void NoArgumentReportsTheMissingUserID()
         {
             Assert.Equal(new[] { "Nu exista UserID primit!" }, Run());
+        }
+
+        [Fact]
+        public void UnknownUserIsReportedAndTheBrowserQuits()
+        {
+            FreshDatabase();
+
+            Assert.Equal(new[]
+            {
+                "Scriptul de update pentru UserID:2 va rula!\nApasati OK pentru a continua!",
+                "Utilizatorul ce se cere a fi modificat NU EXISTA in baza de date!\nScriptul se va inchide!"
+            }, Run("2"));
+            Assert.Empty(Process.GetProcessesByName("chromedriver"));
+            ValoscoreEntities db = new ValoscoreEntities();
+            Assert.Null(db.Users.Single().DateUpdateInfo);
+            Assert.Empty(db.Overviews);
+            Assert.Empty(db.Accuracies);
+            Assert.Empty(db.Matches);
         }
     }
 }
