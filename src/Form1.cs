@@ -50,9 +50,9 @@ namespace valoscore_update
                         db.SaveChanges();
 
                         //Link-ul paginii de overview al utilizatorului
-                        string OVERVIEW_WEBPAGE_LINK= "https://tracker.gg/valorant/profile/riot/" + user.Username + "%23" + user.RiotID + "/overview?playlist=unrated&season=all";
+                        string OVERVIEW_WEBPAGE_LINK= Properties.Settings.Default.TrackerUrl + "/valorant/profile/riot/" + user.Username + "%23" + user.RiotID + "/overview?playlist=unrated&season=all";
                         //Link-ul paginii cu agentii utilizatorului
-                        string AGENTS_WEBPAGE_LINK = "https://tracker.gg/valorant/profile/riot/" + user.Username + "%23" + user.RiotID + "/agents?playlist=unrated&season=all";
+                        string AGENTS_WEBPAGE_LINK = Properties.Settings.Default.TrackerUrl + "/valorant/profile/riot/" + user.Username + "%23" + user.RiotID + "/agents?playlist=unrated&season=all";
 
                         //Redirectioneaza pagina catre link-ul paginii cu overview-ul utilizatorului
                         driver.Navigate().GoToUrl(OVERVIEW_WEBPAGE_LINK);
@@ -61,7 +61,7 @@ namespace valoscore_update
                         Thread.Sleep(6000);
 
                         //Preluarea de date si procesarea lor
-                        string[] Overview_Wins_Loses = driver.FindElement(By.CssSelector("div.trn-profile-highlighted-content__stats")).Text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                        string[] Overview_Wins_Loses = driver.FindElement(By.CssSelector("div.trn-profile-highlighted-content__stats")).Text.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
                         // The highlighted block is read as lines: wins first, losses second.
                         int Overview_Wins = int.Parse(Overview_Wins_Loses[0]);
                         int Overview_Loses = int.Parse(Overview_Wins_Loses[1]);
@@ -94,7 +94,7 @@ namespace valoscore_update
 
                         // The giant-stats text alternates label and value lines, so values sit at
                         // odd indexes 1, 3, 5, 7.
-                        string[] Overview_STATS = driver.FindElement(By.CssSelector("div.giant-stats")).Text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                        string[] Overview_STATS = driver.FindElement(By.CssSelector("div.giant-stats")).Text.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
                         string Overview_DMGpRound_string = Overview_STATS[1];
                         if (Overview_DMGpRound_string.Contains(","))
                         {
@@ -119,7 +119,7 @@ namespace valoscore_update
                         {
                             // Secondary stats also alternate label and value, so values are read
                             // at odd indexes 3 to 21.
-                            string[] Overview_SECONDARYSTATS = driver.FindElement(By.CssSelector("div.main")).Text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                            string[] Overview_SECONDARYSTATS = driver.FindElement(By.CssSelector("div.main")).Text.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
                             double Overview_KAST = double.Parse(Overview_SECONDARYSTATS[3].Substring(0, Overview_SECONDARYSTATS[3].Length - 1), CultureInfo.InvariantCulture);
                             string Overview_DDdeltapRound_string = Overview_SECONDARYSTATS[5];
                             if (Overview_DDdeltapRound_string.Contains(","))

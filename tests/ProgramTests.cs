@@ -10,8 +10,27 @@ using Xunit;
 
 namespace valoscore_update.Tests
 {
-    public class ProgramTests
+    public class ProgramTests : IClassFixture<ProgramTests.Tracker>
     {
+        /// <summary>
+        /// Runs the tracker.gg stand-in, copied beside the tests, at the TrackerUrl of the tests'
+        /// config.
+        /// </summary>
+        public class Tracker : IDisposable
+        {
+            readonly Process server = Process.Start(new ProcessStartInfo("python3", "stubs/tracker.py 8765") { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false });
+
+            public void Dispose()
+            {
+                server.Kill();
+            }
+        }
+
+        static string Here(string name)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
+        }
+
         /// <summary>
         /// Starts the program as it starts itself and returns the text of each MessageBox it shows,
         /// closing every box as OK.
@@ -37,16 +56,20 @@ namespace valoscore_update.Tests
         }
 
         /// <summary>
-        /// Makes the test database anew from the schema, with one user, UserID 1.
+        /// Makes the test database anew from the schema, with one user for each profile of the
+        /// stand-in: UserID 1 to 3.
         /// </summary>
         static ValoscoreEntities FreshDatabase()
         {
-            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "test.db"));
+            File.Delete(Here("test.db"));
             ValoscoreEntities db = new ValoscoreEntities();
-            db.Database.ExecuteSqlCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema.sql")));
-            db.Users.Add(new User { Username = "Ana", RiotID = "EUNE" });
-            db.SaveChanges();
+            db.Database.ExecuteSqlCommand(File.ReadAllText(Here("schema.sql")) + File.ReadAllText(Here("stubs/users.sql")));
             return db;
+        }
+
+        static IEnumerable<string> MatchesOf(User user)
+        {
+            return user.Matches.OrderBy(m => m.MatchID).Select(m => m.MatchDateHour.ToString("yyyy-MM-dd HH:mm") + " " + m.MatchScoreLeft + ":" + m.MatchScoreRight + " " + m.MatchConclusion);
         }
 
         [Fact]
@@ -59,18 +82,72 @@ namespace valoscore_update.Tests
         public void UnknownUserIsReportedAndTheBrowserQuits()
         {
             FreshDatabase();
+            int browsers = Process.GetProcessesByName("chromedriver").Length;
 
             Assert.Equal(new[]
             {
-                "Scriptul de update pentru UserID:2 va rula!\nApasati OK pentru a continua!",
+                "Scriptul de update pentru UserID:99 va rula!\nApasati OK pentru a continua!",
                 "Utilizatorul ce se cere a fi modificat NU EXISTA in baza de date!\nScriptul se va inchide!"
-            }, Run("2"));
-            Assert.Empty(Process.GetProcessesByName("chromedriver"));
+            }, Run("99"));
+            Assert.Equal(browsers, Process.GetProcessesByName("chromedriver").Length);
             ValoscoreEntities db = new ValoscoreEntities();
-            Assert.Null(db.Users.Single().DateUpdateInfo);
+            Assert.All(db.Users, u => Assert.Null(u.DateUpdateInfo));
             Assert.Empty(db.Overviews);
             Assert.Empty(db.Accuracies);
             Assert.Empty(db.Matches);
+        }
+
+        // The stand-in's first profile has playtime in hours, thousands separators and a won, a
+        // lost and a drawn match.
+        [Fact]
+        public void UpdateWritesEveryRowOfAUserThatHasNone()
+        {
+            FreshDatabase();
+
+            Assert.Equal(new[]
+            {
+                "Scriptul de update pentru UserID:1 va rula!\nApasati OK pentru a continua!",
+                "Datele de overview pentru utilizator au fost actualizate",
+                "Datele de acuratete pentru utilizator au fost actualizate",
+                "Actualizarea  statisticilor despre meciurile recente este completa!",
+                "Actualizarea agentului favorit al utilizatorului si a numarului de vizualizari este completa!",
+                "Actualizarea datelor este completa!\nPuteti da refresh la fereastra Meniu pentru a vedea noile statistici!"
+            }, Run("1"));
+            User user = new ValoscoreEntities().Users.Find(1);
+            Assert.NotNull(user.DateUpdateInfo);
+            Assert.Equivalent(new { Wins = 12, Loses = 8, Playtime = 12.0, Matches_Count = 1021, DMGpRound = 1234.5, KpD_Ratio = 1.1, Headshot_percentage = 23.4, Win_percentage = 55.0, KAST_percentage = 70.1, DDdeltapRound = 1012.5, Kills = 1234, Deaths = 1100, Assists = 321, ScorepRound = 1245.3, KAD_Ratio = 1.4, KillspRound = 0.8, Clutch_Count = 1015, Flawless_Count = 1007 }, user.Overview);
+            Assert.Equivalent(new { Head_percentage = 23.4, Head_hits = 120, Body_percentage = 70.2, Body_hits = 360, Legs_percentage = 6.4, Legs_hits = 33 }, user.Accuracy);
+            Assert.Equal(new[] { "2026-12-03 18:45 13:7 Victorie", "2026-12-02 21:10 5:13 Infrangere", "2026-12-01 09:05 12:12 Egal" }, MatchesOf(user));
+            Assert.Equal(File.ReadAllBytes(Here("stubs/agent.png")), user.UserFavAgent);
+            Assert.Equivalent(new { ViewsCount = 12345, FavAgentName = "Jett", FavAgentRole = "Duelist" }, user);
+        }
+
+        // The second profile has playtime in minutes.
+        [Fact]
+        public void UpdateReplacesTheRowsOfAUserThatHasThem()
+        {
+            ValoscoreEntities db = FreshDatabase();
+            db.Overviews.Add(new Overview { UserID = 2 });
+            db.Accuracies.Add(new Accuracy { UserID = 2 });
+            db.Matches.Add(new Match { UserID = 2, MatchDateHour = new DateTime(2026, 1, 1), MatchConclusion = "Egal" });
+            db.Matches.Add(new Match { UserID = 2, MatchDateHour = new DateTime(2026, 1, 2), MatchConclusion = "Egal" });
+            db.SaveChanges();
+
+            Run("2");
+            User user = new ValoscoreEntities().Users.Find(2);
+            Assert.Equivalent(new { Wins = 3, Loses = 4, Playtime = 0.75, Matches_Count = 7, DMGpRound = 140.2, KpD_Ratio = 0.95, Headshot_percentage = 18.0, Win_percentage = 42.9, KAST_percentage = 65.0, DDdeltapRound = -4.5, Kills = 80, Deaths = 84, Assists = 30, ScorepRound = 198.4, KAD_Ratio = 1.3, KillspRound = 0.7, Clutch_Count = 2, Flawless_Count = 1 }, user.Overview);
+            Assert.Equivalent(new { Head_percentage = 18.0, Head_hits = 40, Body_percentage = 75.0, Body_hits = 166, Legs_percentage = 7.0, Legs_hits = 15 }, user.Accuracy);
+            Assert.Equal(new[] { "2026-11-28 23:59 9:13 Infrangere" }, MatchesOf(user));
+        }
+
+        // The third profile has playtime in seconds.
+        [Fact]
+        public void PlaytimeInSecondsIsTurnedIntoHours()
+        {
+            FreshDatabase();
+
+            Run("3");
+            Assert.Equal(0.025, new ValoscoreEntities().Overviews.Find(3).Playtime);
         }
     }
 }

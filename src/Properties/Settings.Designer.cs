@@ -12,5 +12,17 @@ namespace valoscore_update.Properties {
                 return defaultInstance;
             }
         }
+        
+        /// <summary>
+        ///   The site that the profile pages are read from.
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://tracker.gg")]
+        public string TrackerUrl {
+            get {
+                return ((string)(this["TrackerUrl"]));
+            }
+        }
     }
 }
