@@ -3,7 +3,8 @@
 
 Serves /valorant/profile/riot/{Username}%23{RiotID}/overview and /agents (query string ignored)
 for each profile of profiles.json, with the selectors and line layouts that Form1 reads, and the
-agent picture at /agent.png. Binds to 127.0.0.1, port 8765 unless given.
+agent picture at /agent.png. A profile with an "error" or a "message" gets that error page or that
+no-data message as its overview, and one with neither these nor stats an empty page. Binds to 127.0.0.1, port 8765 unless given.
 """
 import html
 import json
@@ -29,6 +30,12 @@ def labelled(labels, values):
 
 
 def overview(p):
+    if "error" in p:
+        return '<div class="content content--error"><span class="lead">%s</span></div>' % html.escape(p["error"])
+    if "message" in p:
+        return '<div class="status-indicator--message"><div class="message">%s</div></div>' % html.escape(p["message"])
+    if "wins" not in p:
+        return ""
     matches = "".join(
         '<div class="timeline-match"><span class="timeline-match__timestamp">%s</span> '
         '<span class="timeline-match__score--winner">%d</span> : <span class="timeline-match__score--loser">%d</span></div>'

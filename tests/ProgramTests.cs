@@ -57,7 +57,7 @@ namespace valoscore_update.Tests
 
         /// <summary>
         /// Makes the test database anew from the schema, with one user for each profile of the
-        /// stand-in: UserID 1 to 3.
+        /// stand-in: UserID 1 to 8.
         /// </summary>
         static ValoscoreEntities FreshDatabase()
         {
@@ -148,6 +148,25 @@ namespace valoscore_update.Tests
 
             Run("3");
             Assert.Equal(0.025, new ValoscoreEntities().Overviews.Find(3).Playtime);
+        }
+
+        // Profiles 4 to 8 of the stand-in are error pages, checked by the program in this order.
+        [Theory]
+        [InlineData("4", "Utilizatorul este acum privat! Nu se pot extrage date noi!\nIncercati mai tarziu!")]
+        [InlineData("5", "Utilizatorul si-a sters contul! Nu se pot extrage date noi!")]
+        [InlineData("6", "Exista o eroare in comunicarea cu site-ul! Incercati mai tarziu!")]
+        [InlineData("7", "Utilizatorul nu mai permite vizualizarea acestor date!\nIncercati mai tarziu!")]
+        [InlineData("8", "Exista o eroare necunoscuta! Incercati mai tarziu!")]
+        public void ErrorPageIsReportedAndNothingButTheUpdateTimeChanges(string userID, string message)
+        {
+            FreshDatabase();
+            int browsers = Process.GetProcessesByName("chromedriver").Length;
+
+            Assert.Equal(new[] { "Scriptul de update pentru UserID:" + userID + " va rula!\nApasati OK pentru a continua!", message }, Run(userID));
+            Assert.Equal(browsers, Process.GetProcessesByName("chromedriver").Length);
+            User user = new ValoscoreEntities().Users.Find(int.Parse(userID));
+            Assert.NotNull(user.DateUpdateInfo);
+            Assert.Equivalent(new { ViewsCount = 0, UserFavAgent = (byte[])null, FavAgentName = (string)null, FavAgentRole = (string)null, Overview = (Overview)null, Accuracy = (Accuracy)null, Matches = new Match[0] }, user);
         }
     }
 }
