@@ -4,7 +4,8 @@
 Serves /valorant/profile/riot/{Username}%23{RiotID}/overview and /agents (query string ignored)
 for each profile of profiles.json, with the selectors and line layouts that Form1 reads, and the
 agent picture at /agent.png. A profile with an "error" or a "message" gets that error page or that
-no-data message as its overview, and one with neither these nor stats an empty page. Binds to 127.0.0.1, port 8765 unless given.
+no-data message as its overview, and one with neither these nor stats an empty page. Binds to
+127.0.0.1, port 8765 unless given.
 """
 import html
 import json
@@ -15,6 +16,8 @@ from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 PORT = int(sys.argv[1]) if len(sys.argv) > 1 else 8765
+with open(os.path.join(HERE, "profiles.json")) as data:
+    PROFILES = {(p["Username"], p["RiotID"]): p for p in json.load(data)}
 GIANT = ["Damage/Round", "K/D Ratio", "Headshot%", "Win %"]
 MAIN = ["Wins", "KAST", "DD/Round", "Kills", "Deaths", "Assists", "ACS", "KAD Ratio", "Kills/Round", "Clutches", "Flawless"]
 TOOLTIP = '<span class="trn-tooltip-wrapper"><span class="trn-tooltip-wrapper__content"><span title="{0} GMT+0000">{0}</span></span></span>'
@@ -64,11 +67,10 @@ class Handler(BaseHTTPRequestHandler):
         if path == "/agent.png":
             return self.send(open(os.path.join(HERE, "agent.png"), "rb").read(), "image/png")
         found = re.fullmatch(r"/valorant/profile/riot/(.+)%23(.+)/(overview|agents)", path)
-        with open(os.path.join(HERE, "profiles.json")) as data:
-            profiles = [p for p in json.load(data) if found and [p["Username"], p["RiotID"]] == list(found.groups()[:2])]
-        if not profiles:
+        profile = found and PROFILES.get(found.group(1, 2))
+        if not profile:
             return self.send(b"Not found", "text/plain", 404)
-        body = (overview if found.group(3) == "overview" else agents)(profiles[0])
+        body = (overview if found.group(3) == "overview" else agents)(profile)
         self.send(('<!DOCTYPE html><html><head><meta charset="utf-8"></head><body>%s</body></html>' % body).encode(), "text/html")
 
     def send(self, body, kind, status=200):
