@@ -62,9 +62,10 @@ namespace valoscore_update
 
                         //Preluarea de date si procesarea lor
                         string[] Overview_Wins_Loses = driver.FindElement(By.CssSelector("div.trn-profile-highlighted-content__stats")).Text.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
-                        // The highlighted block is read as lines: wins first, losses second.
-                        int Overview_Wins = int.Parse(Overview_Wins_Loses[0]);
-                        int Overview_Loses = int.Parse(Overview_Wins_Loses[1]);
+                        // The highlighted block is read as lines: wins first, losses second, with
+                        // thousands separators removed.
+                        int Overview_Wins = int.Parse(Overview_Wins_Loses[0].Replace(",", ""));
+                        int Overview_Loses = int.Parse(Overview_Wins_Loses[1].Replace(",", ""));
 
                         // Playtime text is split on spaces; only the first token with its
                         // one-letter unit suffix is used.
@@ -74,7 +75,7 @@ namespace valoscore_update
                         // 90/3600 = 0.025.
                         if(PlaytimeString[0].Contains("s"))
                         {
-                            Overview_Playtime = Math.Round(double.Parse(PlaytimeString[0].Substring(0, PlaytimeString[0].Length - 1))/3600, 4);
+                            Overview_Playtime = Math.Round(double.Parse(PlaytimeString[0].Substring(0, PlaytimeString[0].Length - 1), CultureInfo.InvariantCulture)/3600, 4);
                         }
                         else
                         {
@@ -82,13 +83,13 @@ namespace valoscore_update
                             // 0.75.
                             if(PlaytimeString[0].Contains("m"))
                             {
-                                Overview_Playtime = Math.Round(double.Parse(PlaytimeString[0].Substring(0, PlaytimeString[0].Length - 1))/60, 2);
+                                Overview_Playtime = Math.Round(double.Parse(PlaytimeString[0].Substring(0, PlaytimeString[0].Length - 1), CultureInfo.InvariantCulture)/60, 2);
                             }
                             else
                             {
                                 // Otherwise the token is taken as whole hours and any fraction is
                                 // dropped, e.g. "12.7h" gives 12.
-                                Overview_Playtime = Math.Truncate(double.Parse(PlaytimeString[0].Substring(0, PlaytimeString[0].Length - 1)));
+                                Overview_Playtime = Math.Truncate(double.Parse(PlaytimeString[0].Substring(0, PlaytimeString[0].Length - 1), CultureInfo.InvariantCulture));
                             }
                         }
 
@@ -227,14 +228,13 @@ namespace valoscore_update
                                 };
                                 db.Overviews.Add(new_overview_row); 
                             }
-                            // Any failure in this block is swallowed by the empty catch, so
-                            // nothing is saved and no message appears.
+                            // After a failure in this block nothing is saved and the catch says so.
                             db.SaveChanges();
                             MessageBox.Show("Datele de overview pentru utilizator au fost actualizate");
                         }
                         catch
                         {
-
+                            MessageBox.Show("Datele de overview pentru utilizator NU au putut fi actualizate!");
                         }
 
                         //Preluarea datelor de acuratete ale utilizatorului
@@ -249,22 +249,22 @@ namespace valoscore_update
                             string AcurateteHeadPercentageSTRING = Acuratete[1].Substring(0, Acuratete[1].Length - 1);
                             string Acurate4e2HeadHitsSTRING = Acuratete[2];
                             double Acurate4e2HeadPercentage = double.Parse(AcurateteHeadPercentageSTRING, CultureInfo.InvariantCulture);
-                            int Acurate4e2HeadHits = int.Parse(Acurate4e2HeadHitsSTRING);
+                            int Acurate4e2HeadHits = int.Parse(Acurate4e2HeadHitsSTRING.Replace(",", ""));
 
                             //Date de acuratete pentru Body
                             string AcurateteBodyPercentageSTRING = Acuratete[5].Substring(0, Acuratete[5].Length - 1);
                             string Acurate4e2BodyHitsSTRING = Acuratete[6];
                             double Acurate4e2BodyPercentage = double.Parse(AcurateteBodyPercentageSTRING, CultureInfo.InvariantCulture);
-                            int Acurate4e2BodyHits = int.Parse(Acurate4e2BodyHitsSTRING);
+                            int Acurate4e2BodyHits = int.Parse(Acurate4e2BodyHitsSTRING.Replace(",", ""));
 
                             //Date de acuratete pentru Legs
                             string AcurateteLegsPercentageSTRING = Acuratete[9].Substring(0, Acuratete[9].Length - 1);
                             string Acurate4e2LegsHitsSTRING = Acuratete[10];
                             double Acurate4e2LegsPercentage = double.Parse(AcurateteLegsPercentageSTRING, CultureInfo.InvariantCulture);
-                            int Acurate4e2LegsHits = int.Parse(Acurate4e2LegsHitsSTRING);
+                            int Acurate4e2LegsHits = int.Parse(Acurate4e2LegsHitsSTRING.Replace(",", ""));
 
-                            // Same upsert pattern as the overview; a failure is silently
-                            // swallowed.
+                            // Same upsert pattern as the overview, and a failure is told the same
+                            // way.
                             Accuracy found_user_acc_row = db.Accuracies.Where(a => a.UserID == UtilizatorID).FirstOrDefault();
                             if(found_user_acc_row!=null)
                             {
@@ -294,19 +294,18 @@ namespace valoscore_update
                         }
                         catch
                         {
-
+                            MessageBox.Show("Datele de acuratete pentru utilizator NU au putut fi actualizate!");
                         }
 
 
                         //Preluarea datelor despre meciurile recente
                         List<Match> List_user_matches = db.Matches.Where(m => m.UserID == UtilizatorID).ToList();
-                        // Earlier matches are deleted and saved before scraping, so if scraping
-                        // fails the user keeps no matches.
+                        // Earlier matches are marked for deletion, which is saved with the new
+                        // matches, so a failed scraping keeps them.
                         if (List_user_matches.Count > 0)
                         {
                             //Preluarea listei actuale de meciuri a utilizatorului si stergerea lor
                             db.Matches.RemoveRange(List_user_matches);
-                            db.SaveChanges();
                         }
                         try
                         {
@@ -325,11 +324,13 @@ namespace valoscore_update
                                 // Day, month abbreviation, year and hour are parsed as
                                 // "dd/MMM/yyyy HH:mm" with the invariant culture.
                                 DateTime MatchDate = DateTime.ParseExact(MatchDay + "/" + MatchMonth + "/" + MatchYear + " " + MatchHour, "dd/MMM/yyyy HH:mm", CultureInfo.InvariantCulture);
-                                int MatchScoreLeft = int.Parse(web_match.FindElement(By.CssSelector("span.timeline-match__score--winner")).Text);
-                                int MatchScoreRight = int.Parse(web_match.FindElement(By.CssSelector("span.timeline-match__score--loser")).Text);
+                                // The two scores are read in their order on the page, left then
+                                // right, whichever of them is marked as the winner's.
+                                int MatchScoreLeft = int.Parse(web_match.FindElement(By.XPath("(.//span[contains(@class, 'timeline-match__score--')])[1]")).Text);
+                                int MatchScoreRight = int.Parse(web_match.FindElement(By.XPath("(.//span[contains(@class, 'timeline-match__score--')])[2]")).Text);
                                 string MatchConclusion = "";
-                                // Result is decided by comparing the winner-side score with the
-                                // loser-side score; equal scores give a draw.
+                                // Result is decided by comparing the left score with the right
+                                // score; equal scores give a draw.
                                 if (MatchScoreLeft > MatchScoreRight)
                                 {
                                     MatchConclusion = "Victorie";
@@ -471,6 +472,12 @@ namespace valoscore_update
                         driver.Quit();
                         this.Close();
                     }
+                }
+                catch (Exception)
+                {
+                    // Any other failure closes the browser too, and is not hidden.
+                    driver.Quit();
+                    throw;
                 }
             }
             else

@@ -39,10 +39,12 @@ def overview(p):
         return '<div class="status-indicator--message"><div class="message">%s</div></div>' % html.escape(p["message"])
     if "wins" not in p:
         return ""
+    # Each score is marked as the winning or the losing side's; a draw marks the left one as won.
+    won = ["loser", "winner"]
     matches = "".join(
         '<div class="timeline-match"><span class="timeline-match__timestamp">%s</span> '
-        '<span class="timeline-match__score--winner">%d</span> : <span class="timeline-match__score--loser">%d</span></div>'
-        % (TOOLTIP.format(html.escape(date)), left, right) for date, left, right in p["timeline"])
+        '<span class="timeline-match__score--%s">%d</span> : <span class="timeline-match__score--%s">%d</span></div>'
+        % (TOOLTIP.format(html.escape(date)), won[left >= right], left, won[left < right], right) for date, left, right in p["timeline"])
     return (
         '<div class="trn-profile-highlighted-content__stats">%s</div>' % lines(p["wins"], p["loses"])
         + '<div class="title-stats"><span class="playtime">%s Play Time</span> <span class="matches">%s Matches</span></div>'
@@ -50,7 +52,7 @@ def overview(p):
         + '<div class="giant-stats">%s</div>' % labelled(GIANT, p["giant"])
         + '<div class="main">%s</div>' % labelled(MAIN, [p["wins"]] + p["main"])
         + '<div class="accuracy__content">%s</div>'
-        % "".join(lines(part, percent, "%d Hits" % hits) for part, (percent, hits) in zip(["Head", "Body", "Legs"], p["accuracy"]))
+        % "".join(lines(part, percent, "%s Hits" % hits) for part, (percent, hits) in zip(["Head", "Body", "Legs"], p["accuracy"]))
         + matches)
 
 

@@ -7,3 +7,4 @@ INSERT INTO Users (Username, RiotID, UserCountry) VALUES ('Elena', 'GONE', 'RO')
 INSERT INTO Users (Username, RiotID, UserCountry) VALUES ('Florin', 'ERR', 'MD');
 INSERT INTO Users (Username, RiotID, UserCountry) VALUES ('Gabi', 'NODATA', 'RO');
 INSERT INTO Users (Username, RiotID, UserCountry) VALUES ('Horia', 'BLANK', 'RO');
+INSERT INTO Users (Username, RiotID, UserCountry) VALUES ('Ioana', 'DATE', 'RO');

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -57,7 +58,7 @@ namespace valoscore_update.Tests
 
         /// <summary>
         /// Makes the test database anew from the schema, with one user for each profile of the
-        /// stand-in: UserID 1 to 8.
+        /// stand-in: UserID 1 to 9.
         /// </summary>
         static ValoscoreEntities FreshDatabase()
         {
@@ -97,12 +98,16 @@ namespace valoscore_update.Tests
             Assert.Empty(db.Matches);
         }
 
-        // The stand-in's first profile has playtime in hours, thousands separators and a won, a
-        // lost and a drawn match.
+        // The stand-in's first profile has playtime in hours, thousands separators (wins and hits
+        // too) and a won, a lost and a drawn match; it is read where decimals take a comma.
         [Fact]
         public void UpdateWritesEveryRowOfAUserThatHasNone()
         {
             FreshDatabase();
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("ro-RO");
+            List<string> messages = Run("1");
+            CultureInfo.CurrentCulture = culture;
 
             Assert.Equal(new[]
             {
@@ -112,11 +117,11 @@ namespace valoscore_update.Tests
                 "Actualizarea  statisticilor despre meciurile recente este completa!",
                 "Actualizarea agentului favorit al utilizatorului si a numarului de vizualizari este completa!",
                 "Actualizarea datelor este completa!\nPuteti da refresh la fereastra Meniu pentru a vedea noile statistici!"
-            }, Run("1"));
+            }, messages);
             User user = new ValoscoreEntities().Users.Find(1);
             Assert.NotNull(user.DateUpdateInfo);
-            Assert.Equivalent(new { Wins = 12, Loses = 8, Playtime = 12.0, Matches_Count = 1021, DMGpRound = 1234.5, KpD_Ratio = 1.1, Headshot_percentage = 23.4, Win_percentage = 55.0, KAST_percentage = 70.1, DDdeltapRound = 1012.5, Kills = 1234, Deaths = 1100, Assists = 321, ScorepRound = 1245.3, KAD_Ratio = 1.4, KillspRound = 0.8, Clutch_Count = 1015, Flawless_Count = 1007 }, user.Overview);
-            Assert.Equivalent(new { Head_percentage = 23.4, Head_hits = 120, Body_percentage = 70.2, Body_hits = 360, Legs_percentage = 6.4, Legs_hits = 33 }, user.Accuracy);
+            Assert.Equivalent(new { Wins = 1012, Loses = 8, Playtime = 12.0, Matches_Count = 1021, DMGpRound = 1234.5, KpD_Ratio = 1.1, Headshot_percentage = 23.4, Win_percentage = 55.0, KAST_percentage = 70.1, DDdeltapRound = 1012.5, Kills = 1234, Deaths = 1100, Assists = 321, ScorepRound = 1245.3, KAD_Ratio = 1.4, KillspRound = 0.8, Clutch_Count = 1015, Flawless_Count = 1007 }, user.Overview);
+            Assert.Equivalent(new { Head_percentage = 23.4, Head_hits = 120, Body_percentage = 70.2, Body_hits = 1360, Legs_percentage = 6.4, Legs_hits = 33 }, user.Accuracy);
             Assert.Equal(new[] { "2026-12-03 18:45 13:7 Victorie", "2026-12-02 21:10 5:13 Infrangere", "2026-12-01 09:05 12:12 Egal" }, MatchesOf(user));
             Assert.Equal(File.ReadAllBytes(Here("stubs/agent.png")), user.UserFavAgent);
             Assert.Equivalent(new { ViewsCount = 12345, FavAgentName = "Jett", FavAgentRole = "Duelist" }, user);
@@ -148,6 +153,20 @@ namespace valoscore_update.Tests
 
             Run("3");
             Assert.Equal(0.025, new ValoscoreEntities().Overviews.Find(3).Playtime);
+        }
+
+        // The ninth profile's second match has its date in another form.
+        [Fact]
+        public void AMatchThatFailsToParseKeepsTheOldMatchesAndTheBrowserQuits()
+        {
+            ValoscoreEntities db = FreshDatabase();
+            db.Matches.Add(new Match { UserID = 9, MatchDateHour = new DateTime(2026, 1, 1), MatchConclusion = "Egal" });
+            db.SaveChanges();
+            int browsers = Process.GetProcessesByName("chromedriver").Length;
+
+            Assert.IsType<FormatException>(Assert.Throws<TargetInvocationException>(() => Run("9")).InnerException);
+            Assert.Equal(browsers, Process.GetProcessesByName("chromedriver").Length);
+            Assert.Equal(new[] { "2026-01-01 00:00 0:0 Egal" }, MatchesOf(new ValoscoreEntities().Users.Find(9)));
         }
 
         // Profiles 4 to 8 of the stand-in are error pages, checked by the program in this order.
