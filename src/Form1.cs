@@ -247,45 +247,45 @@ namespace valoscore_update
 
                             //Date de acuratete pentru Head
                             string AcurateteHeadPercentageSTRING = Acuratete[1].Substring(0, Acuratete[1].Length - 1);
-                            string Acurate4e2HeadHitsSTRING = Acuratete[2];
-                            double Acurate4e2HeadPercentage = double.Parse(AcurateteHeadPercentageSTRING, CultureInfo.InvariantCulture);
-                            int Acurate4e2HeadHits = int.Parse(Acurate4e2HeadHitsSTRING.Replace(",", ""));
+                            string AcurateteHeadHitsSTRING = Acuratete[2];
+                            double AcurateteHeadPercentage = double.Parse(AcurateteHeadPercentageSTRING, CultureInfo.InvariantCulture);
+                            int AcurateteHeadHits = int.Parse(AcurateteHeadHitsSTRING.Replace(",", ""));
 
                             //Date de acuratete pentru Body
                             string AcurateteBodyPercentageSTRING = Acuratete[5].Substring(0, Acuratete[5].Length - 1);
-                            string Acurate4e2BodyHitsSTRING = Acuratete[6];
-                            double Acurate4e2BodyPercentage = double.Parse(AcurateteBodyPercentageSTRING, CultureInfo.InvariantCulture);
-                            int Acurate4e2BodyHits = int.Parse(Acurate4e2BodyHitsSTRING.Replace(",", ""));
+                            string AcurateteBodyHitsSTRING = Acuratete[6];
+                            double AcurateteBodyPercentage = double.Parse(AcurateteBodyPercentageSTRING, CultureInfo.InvariantCulture);
+                            int AcurateteBodyHits = int.Parse(AcurateteBodyHitsSTRING.Replace(",", ""));
 
                             //Date de acuratete pentru Legs
                             string AcurateteLegsPercentageSTRING = Acuratete[9].Substring(0, Acuratete[9].Length - 1);
-                            string Acurate4e2LegsHitsSTRING = Acuratete[10];
-                            double Acurate4e2LegsPercentage = double.Parse(AcurateteLegsPercentageSTRING, CultureInfo.InvariantCulture);
-                            int Acurate4e2LegsHits = int.Parse(Acurate4e2LegsHitsSTRING.Replace(",", ""));
+                            string AcurateteLegsHitsSTRING = Acuratete[10];
+                            double AcurateteLegsPercentage = double.Parse(AcurateteLegsPercentageSTRING, CultureInfo.InvariantCulture);
+                            int AcurateteLegsHits = int.Parse(AcurateteLegsHitsSTRING.Replace(",", ""));
 
                             // Same upsert pattern as the overview, and a failure is told the same
                             // way.
                             Accuracy found_user_acc_row = db.Accuracies.Where(a => a.UserID == UtilizatorID).FirstOrDefault();
                             if(found_user_acc_row!=null)
                             {
-                                found_user_acc_row.Head_percentage = Acurate4e2HeadPercentage;
-                                found_user_acc_row.Head_hits = Acurate4e2HeadHits;
-                                found_user_acc_row.Body_percentage = Acurate4e2BodyPercentage;
-                                found_user_acc_row.Body_hits = Acurate4e2BodyHits;
-                                found_user_acc_row.Legs_percentage = Acurate4e2LegsPercentage;
-                                found_user_acc_row.Legs_hits = Acurate4e2LegsHits;
+                                found_user_acc_row.Head_percentage = AcurateteHeadPercentage;
+                                found_user_acc_row.Head_hits = AcurateteHeadHits;
+                                found_user_acc_row.Body_percentage = AcurateteBodyPercentage;
+                                found_user_acc_row.Body_hits = AcurateteBodyHits;
+                                found_user_acc_row.Legs_percentage = AcurateteLegsPercentage;
+                                found_user_acc_row.Legs_hits = AcurateteLegsHits;
                             }
                             else
                             {
                                 Accuracy new_row = new Accuracy
                                 {
                                     UserID = UtilizatorID,
-                                    Head_percentage = Acurate4e2HeadPercentage,
-                                    Head_hits = Acurate4e2HeadHits,
-                                    Body_percentage = Acurate4e2BodyPercentage,
-                                    Body_hits = Acurate4e2BodyHits,
-                                    Legs_percentage = Acurate4e2LegsPercentage,
-                                    Legs_hits = Acurate4e2LegsHits
+                                    Head_percentage = AcurateteHeadPercentage,
+                                    Head_hits = AcurateteHeadHits,
+                                    Body_percentage = AcurateteBodyPercentage,
+                                    Body_hits = AcurateteBodyHits,
+                                    Legs_percentage = AcurateteLegsPercentage,
+                                    Legs_hits = AcurateteLegsHits
                                 };
                                 db.Accuracies.Add(new_row);
                             }
