@@ -377,12 +377,12 @@ namespace valoscore_update
                         string PictureURL = driver.FindElement(By.CssSelector("div.st-content__item div.image img")).GetAttribute("src");
 
                         //Download-ul imaginii agentului favorit intr-un array de bytes
-                        byte[] soundBytes;
+                        byte[] pictureBytes;
                         using (WebClient webClient = new WebClient())
                         {
                             // The picture bytes are stored as they are downloaded, in the user's
                             // favourite-agent column.
-                            soundBytes = webClient.DownloadData(PictureURL);
+                            pictureBytes = webClient.DownloadData(PictureURL);
                         }
 
                         //Preluarea numelui agentului favorit si a rolului sau
@@ -397,11 +397,11 @@ namespace valoscore_update
                         }
                         // Commas are stripped from the first token of the views subtitle before
                         // the integer parse.
-                        int ViewCountOK = int.Parse(ViewCount_string);
+                        int ViewCount = int.Parse(ViewCount_string);
 
                         //Actualizarea datelor in baza de date
-                        user.ViewsCount = ViewCountOK;
-                        user.UserFavAgent = soundBytes;
+                        user.ViewsCount = ViewCount;
+                        user.UserFavAgent = pictureBytes;
                         user.FavAgentName = Agent_name;
                         user.FavAgentRole = Agent_role;
                         db.SaveChanges();
