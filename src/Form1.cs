@@ -320,7 +320,7 @@ namespace valoscore_update
                                 // day, year and time, and the last three characters of the time
                                 // are removed.
                                 string[] MatchDateRAW = web_match.FindElement(By.CssSelector("span.timeline-match__timestamp > span.trn-tooltip-wrapper > span.trn-tooltip-wrapper__content > span")).GetAttribute("title").Split(new string[] { " " }, StringSplitOptions.None);
-                                string MatchMonth = MatchDateRAW[1].ToString(), MatchDay = MatchDateRAW[2].ToString(), MatchYear = MatchDateRAW[3].ToString(), MatchHour = MatchDateRAW[4].Substring(0, MatchDateRAW[4].Length - 3);
+                                string MatchMonth = MatchDateRAW[1], MatchDay = MatchDateRAW[2], MatchYear = MatchDateRAW[3], MatchHour = MatchDateRAW[4].Substring(0, MatchDateRAW[4].Length - 3);
                                 // Day, month abbreviation, year and hour are parsed as
                                 // "dd/MMM/yyyy HH:mm" with the invariant culture.
                                 DateTime MatchDate = DateTime.ParseExact(MatchDay + "/" + MatchMonth + "/" + MatchYear + " " + MatchHour, "dd/MMM/yyyy HH:mm", CultureInfo.InvariantCulture);
@@ -362,7 +362,7 @@ namespace valoscore_update
                             }
                             MessageBox.Show("Actualizarea  statisticilor despre meciurile recente este completa!");
                         }
-                        catch (NoSuchElementException ex)
+                        catch (NoSuchElementException)
                         {
                             // A match missing an expected element ends the loop; matches added
                             // before it are still saved below.
@@ -422,7 +422,7 @@ namespace valoscore_update
                         this.Close();
                     }
                 }
-                catch (NoSuchElementException ex)
+                catch (NoSuchElementException)
                 {
                     //Tratarea eventualelor exceptii atunci cand o anumita componenta a paginii nu se gaseste sau exista modificari in cadrul paginii
                     try
@@ -448,7 +448,7 @@ namespace valoscore_update
                                 }
                             }
                         }
-                        catch (NoSuchElementException eex)
+                        catch (NoSuchElementException)
                         {
                             try
                             {
@@ -459,7 +459,7 @@ namespace valoscore_update
                                     MessageBox.Show("Utilizatorul nu mai permite vizualizarea acestor date!" + "\nIncercati mai tarziu!");
                                 }
                             }
-                            catch (NoSuchElementException eeex)
+                            catch (NoSuchElementException)
                             {
                                 MessageBox.Show("Exista o eroare necunoscuta! Incercati mai tarziu!");
                             }
